@@ -1,0 +1,80 @@
+using UnityEngine;
+using System.Collections;
+using System;
+
+public class miaomiao : MonoBehaviour {
+
+		private NavMeshAgent navAgent;
+		private Animator animator;
+
+		public Transform[] RandomPos;	
+
+		private Hashtable wentPos;		
+
+		private AnimatorStateInfo stateInfo;
+
+		void Start(){
+
+			navAgent = GetComponent<NavMeshAgent>();
+
+			animator = GetComponent<Animator>();
+
+			wentPos = new Hashtable();
+
+			// RandomPos must hold at least six points, since indices 0 to 5 are drawn.
+			navAgent.SetDestination(RandomPos[IsRandom(0,6,wentPos)].position);
+
+		}
+
+		void Update () {
+		
+		}
+
+		private int IsRandom(int minInt,int maxInt,Hashtable ht){
+
+			int rd = 0;			
+
+			int min = minInt;	
+
+			int max = maxInt;	
+			
+			long tick = DateTime.Now.Ticks;
+			System.Random ran = new System.Random((int)(tick & 0xffffffffL) | (int)(tick >> 32));
+			
+			// After all six indices are drawn, forget them; otherwise no unused value remains and
+			// the loop never ends.
+			if (ht.Count >=max) { ht.Clear(); }
+			
+			while(true){
+
+				rd = ran.Next(min, max);	
+				if(!ht.ContainsValue(rd))
+				{
+
+					ht.Add(rd,rd);
+					break;
+				}
+			}
+
+		return rd;
+		
+	}
+
+	private void OnAnimatorMove(){
+
+		if(animator != null){
+
+			stateInfo = animator.GetCurrentAnimatorStateInfo(0);
+
+			// Within 0.1 of the current point, head to another unvisited one.
+			if(navAgent.remainingDistance < 0.1f){
+
+				navAgent.SetDestination(RandomPos[IsRandom(0,6,wentPos)].position);
+
+			}
+
+		}
+
+	}
+
+}
