@@ -1467,11 +1467,6 @@ namespace Talmenix.Flowers
 			{
 				CharacterManagerController.Instance.CiWei.SetActive(true);
 			}
-			else if (nextTuDiID>24)
-			{
-                MissionState.Instance.ChangeState(MissionStates.DailyAndNPC_2);
-
-			}
 			else if(nextTuDiID==26)
 			{
 				CharacterManagerController.Instance.QiQi.SetActive(true);
@@ -1483,6 +1478,11 @@ namespace Talmenix.Flowers
 			else if(nextTuDiID==43)
 			{
 				CharacterManagerController.Instance.ChangJingLu.SetActive(true);
+			}
+			else if (nextTuDiID>24)
+			{
+                MissionState.Instance.ChangeState(MissionStates.DailyAndNPC_2);
+
 			}
 
 		}

@@ -1,0 +1,7 @@
+namespace Talmenix.Flowers
+{
+	//猫咪
+	public class MiaoMiaoScriptController : Singleton<MiaoMiaoScriptController>
+	{
+	}
+}

@@ -1,0 +1,7 @@
+namespace Talmenix.Interfaces
+{
+	public enum SceneName
+	{
+		FlowerScene
+	}
+}
