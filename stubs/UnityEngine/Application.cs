@@ -27,6 +27,7 @@ namespace UnityEngine
 		public static readonly List<string> Lines = new List<string>();
 		public static void Log(object message) { Write(Convert.ToString(message)); }
 		public static void LogError(object message) { Write("ERROR " + message); }
+		public static void LogException(Exception exception) { Write("EXCEPTION " + exception); }
 		static void Write(string line) { Lines.Add(line); Console.WriteLine(line); }
 	}
 
