@@ -192,7 +192,9 @@ public class PlotTests : GameTest
 			UIControl.Instance.JianDaoEvent(plot.gameObject);
 			Host.Run(1.5f);
 			Assert.Equal(TuDiStage.CaiZhai, plot.TudiState);
-			Assert.NotNull(plot.TuDiObj.GetComponent<FlowerUpDown>());
+			float y = plot.TuDiObj.transform.position.y;
+			Host.Frame();
+			Assert.NotEqual(y, plot.TuDiObj.transform.position.y);
 			UIControl.Instance.CaiZhaiEndEvent(plot.gameObject);
 			Assert.Equal(TuDiStage.KongDi, plot.TudiState);
 		}
