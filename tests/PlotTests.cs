@@ -215,6 +215,7 @@ public class PlotTests : GameTest
 		Host.Run(5f);
 		Assert.Equal(TuDiStage.KongDi, plot.TudiState);
 		Assert.Null(plot.transform.Find("zacao"));
+		Assert.Contains(plot.renderer.material.name, new[] { "DiBiao3 (Instance)", "DiBiao4 (Instance)", "DiBiao5 (Instance)" });
 		Assert.True(plot.GetComponent<BoxCollider>().enabled);
 		Assert.Equal(7, Persistence.GetUnlockTuDiNum());
 		Assert.Equal(300, PlayerPrefs.GetInt("Energy"));

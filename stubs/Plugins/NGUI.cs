@@ -1,7 +1,6 @@
 // Stand-in for the NGUI plug-in: UIEventListener, UISprite, UIAtlas and UICamera. The host
 // delivers a click (Host.Click) only while the object's collider is enabled.
 using System;
-using System.Linq;
 using UnityEngine;
 
 public class UIEventListener : MonoBehaviour
