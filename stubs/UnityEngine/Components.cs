@@ -65,7 +65,8 @@ namespace UnityEngine
 		public bool enabled = true;
 	}
 
-	/// <summary>A plain pinhole camera at its transform, looking down its forward axis.</summary>
+	/// <summary>A plain pinhole camera at its transform, looking down its forward axis; `main` is
+	/// the one on the object named "Main Camera".</summary>
 	public class Camera : Behaviour
 	{
 		public float fieldOfView = 60f;
