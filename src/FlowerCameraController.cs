@@ -30,8 +30,9 @@ public class FlowerCameraController : MonoBehaviour {
 	{
 		if (isCameraFeature) {
 			// The lerp factor grows by 0.3 per second from camStartTime, so after about 3.3
-			// seconds it reaches 1 and the camera sits on camTargetPos.
+			// seconds it reaches 1 and the camera sits on camTargetPos, turned to camTargetRot.
 			transform.position = Vector3.Lerp (transform.position, camTargetPos, (Time.time - camStartTime) * 0.3f);
+			transform.rotation = Quaternion.Lerp (transform.rotation, camTargetRot, (Time.time - camStartTime) * 0.3f);
 		}
 	}
 }

@@ -70,10 +70,12 @@ public class Utility
     public static AudioClip Combine(string clipName, params AudioClip[] clips)
     {
         if (clips == null || clips.Length == 0) { return null; }
-        int length = 0;
+        int length = 0, channels = 0, frequency = 0;
         for (int i = 0; i < clips.Length; i++)
         {
             if (clips[i] == null) { continue; }
+            channels = clips[i].channels;
+            frequency = clips[i].frequency;
             // Counts interleaved floats, so a stereo clip of 1000 samples adds 2000.
             length += clips[i].samples * clips[i].channels;
         }
@@ -88,9 +90,9 @@ public class Utility
             length += buffer.Length;
         }
         if (length == 0) { return null; }
-        // The output is always 2 channels at 44100 Hz, so the inputs are assumed to be stereo
-        // 44100 Hz; for 2000 floats this gives 1000 frames.
-        AudioClip result = AudioClip.Create(clipName, length / 2, 2, 44100, false,false);
+        // The output takes the clips' channels and frequency, which they are taken to share; for
+        // 2000 stereo floats this gives 1000 frames.
+        AudioClip result = AudioClip.Create(clipName, length / channels, channels, frequency, false,false);
         result.SetData(data, 0);
         return result;
     }

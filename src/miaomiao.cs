@@ -66,8 +66,9 @@ public class miaomiao : MonoBehaviour {
 
 			stateInfo = animator.GetCurrentAnimatorStateInfo(0);
 
-			// Within 0.1 of the current point, head to another unvisited one.
-			if(navAgent.remainingDistance < 0.1f){
+			// Within 0.1 of the current point, head to another unvisited one; a path still being
+			// worked out reads 0 and is not an arrival.
+			if(!navAgent.pathPending && navAgent.remainingDistance < 0.1f){
 
 				navAgent.SetDestination(RandomPos[IsRandom(0,6,wentPos)].position);
 

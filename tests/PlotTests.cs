@@ -122,6 +122,8 @@ public class PlotTests : GameTest
 		Assert.Equal(TuDiStage.DieNotAlive, withered.TudiState);
 		Assert.Equal(TuDiStage.KongDi, Plot(3).TudiState);
 		Assert.Equal(TuDiStage.Lock, Plot(9).TudiState);
+		Host.Run(181f);
+		Assert.True(Plot(7).fuXiangKuang == null);
 	}
 
 	[Theory]
@@ -159,10 +161,14 @@ public class PlotTests : GameTest
 	[Fact]
 	public void ShovelAndWeederClearPlantedPlotsOnly()
 	{
+		Plot(7).SetTuDiState(TuDiStage.KaiHua, Info(), null);
+		UnityEngine.Random.seed = 0;
+		Load("FlowerScene");
 		Sow(Plot(1), Info());
 		Sow(Plot(2), Info());
 		Host.Run(6f);
 		InputController.Instance.ChanChuEvent(Plot(1).gameObject);
+		InputController.Instance.ChanChuEvent(Plot(7).gameObject);
 		UIControl.Instance.ChuCaoJiEvent(Plot(2).gameObject);
 		InputController.Instance.ChanChuEvent(Plot(3).gameObject);
 		InputController.Instance.ChanChuEvent(Plot(9).gameObject);
@@ -170,7 +176,7 @@ public class PlotTests : GameTest
 		Assert.True(Plot(3).GetComponent<BoxCollider>().enabled);
 		Assert.True(Plot(9).GetComponent<BoxCollider>().enabled);
 		Host.Run(1.5f);
-		foreach (TuDiStateRecode plot in new[] { Plot(1), Plot(2) })
+		foreach (TuDiStateRecode plot in new[] { Plot(1), Plot(2), Plot(7) })
 		{
 			Assert.Equal(TuDiStage.KongDi, plot.TudiState);
 			Assert.Null(plot.FlowerName);
@@ -180,6 +186,8 @@ public class PlotTests : GameTest
 		}
 		Assert.Equal(TuDiStage.KongDi, JsonMapper.ToObject<TuDiInfo>(PlayerPrefs.GetString("tudi01")).TudiState);
 		Assert.Equal(TuDiStage.Lock, Plot(9).TudiState);
+		Host.Run(181f);
+		Assert.True(Plot(7).fuXiangKuang == null);
 	}
 
 	[Fact]

@@ -55,6 +55,8 @@ public class PluginTests : GameTest
 		both.GetData(data, 0);
 		Assert.Equal(6, both.samples);
 		Assert.Equal(new float[] { 1, 2, 3, 4, 5, 6, 1, 2, 3, 4, 5, 6 }, data);
+		AudioClip mono = Utility.Combine("mono", AudioClip.Create("m", 3, 1, 22050, false, false), AudioClip.Create("m", 3, 1, 22050, false, false));
+		Assert.Equal(new[] { 6, 1, 22050 }, new[] { mono.samples, mono.channels, mono.frequency });
 		Assert.Null(Utility.Combine("none", "Sound/none"));
 		Vector3 p0 = Vector3.zero, p3 = new Vector3(3, 0, 0);
 		Assert.Equal(p3, Utility.CalculateBezierPoint(p0, new Vector3(1, 0, 0), new Vector3(2, 0, 0), p3, 1f));

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using com.lormevo.talmenix.plugins;
 using Talmenix.Flowers;
 using UnityEngine;
@@ -85,6 +86,8 @@ public class SceneTests : GameTest
 		CangKuUI ui = CangKuUI.Instance;
 		Assert.True(ui.FlowerSummary.gameObject.activeSelf && ui.Panel.activeSelf);
 		Assert.Equal("MeiGui", ui.FlowerSummary.spriteName);
+		Host.Tap(heHua);
+		Host.Run(3f);
 		ui.ExistFangDaJingEvent();
 		Assert.True(ui.FlowerCount.activeSelf && ui.TextCamera.activeSelf && ui.EnergyCamera.activeSelf);
 		Host.Run(3f);
@@ -122,7 +125,9 @@ public class SceneTests : GameTest
 		Load("Welcome");
 		NavMeshAgent cat = GameObject.Find("MiaoMiao").GetComponent<NavMeshAgent>();
 		Vector3 first = cat.destination;
-		Host.Run(6f);
+		// One point drawn in Start: the pending path is not taken for an arrival.
+		Assert.Single((System.Collections.Hashtable)typeof(miaomiao).GetField("wentPos", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(cat.GetComponent<miaomiao>()));
+		Host.Run(3f); // first point reached (< 2 s) and at most five drawn, so none repeats
 		Assert.NotEqual(first, cat.destination);
 		Assert.Contains(cat.destination, cat.GetComponent<miaomiao>().RandomPos.Select(t => t.position));
 

@@ -169,9 +169,16 @@ namespace UnityEngine
 			set { target = value; }
 		}
 
-		public bool SetDestination(Vector3 value) { target = value; return true; }
-		public float remainingDistance { get { return Vector3.Distance(transform.position, destination); } }
+		/// <summary>As in Unity, a new path is worked out at the agent's next update; till then remainingDistance reads 0.</summary>
+		public bool pathPending { get; private set; }
 
-		internal void Step() { transform.position = Vector3.MoveTowards(transform.position, destination, speed * Time.deltaTime); }
+		public bool SetDestination(Vector3 value) { target = value; pathPending = true; return true; }
+		public float remainingDistance { get { return pathPending ? 0f : Vector3.Distance(transform.position, destination); } }
+
+		internal void Step()
+		{
+			pathPending = false;
+			transform.position = Vector3.MoveTowards(transform.position, destination, speed * Time.deltaTime);
+		}
 	}
 }

@@ -8,11 +8,10 @@ namespace Talmenix.Flowers
 
         public BoomColor(float redColor, float greenColor, float blueColor)
         {
-            // Multiplying by 0.004 maps 0–255 to about 0–1.02, so 250 gives 1.0 and 255 gives
-            // 1.02, slightly above 1.
-            red = redColor * 0.004f;
-            green = greenColor * 0.004f;
-            blue = blueColor * 0.004f;
+            // Dividing by 255 maps 0–255 to 0–1.
+            red = redColor / 255f;
+            green = greenColor / 255f;
+            blue = blueColor / 255f;
         }
 
         public float Red

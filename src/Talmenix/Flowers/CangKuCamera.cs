@@ -12,6 +12,7 @@ namespace Talmenix.Flowers
 		private Vector3 camOriginalPos;
 		private Vector3 camOriginalRot;
 		private float fovOriginal;
+		private bool isZoomedIn;
 
 		public delegate void CameraDelegate (int type);
 
@@ -36,14 +37,17 @@ namespace Talmenix.Flowers
 		}
 
 		/// <summary>
-		/// Saved so CameraMoveBack can restore them; each tap overwrites them with the pose the
-		/// camera has at that moment.
+		/// Saved so CameraMoveBack can restore them; only a tap from the overview saves them, so a
+		/// tap while zoomed in keeps the overview's pose.
 		/// </summary>
 		void CameraMoveEventHandler (GameObject go)
 		{
-			camOriginalPos = this.transform.position;
-			camOriginalRot = this.transform.localEulerAngles;
-			fovOriginal = this.camera.fieldOfView;
+			if (!isZoomedIn) {
+				camOriginalPos = this.transform.position;
+				camOriginalRot = this.transform.localEulerAngles;
+				fovOriginal = this.camera.fieldOfView;
+			}
+			isZoomedIn = true;
 			// These events are raised without null checks, so each needs a subscriber before a tap
 			// arrives.
 			CameraMovingEvent (0);
@@ -89,7 +93,7 @@ namespace Talmenix.Flowers
 
 		void CameraMoveBackEventHandler ()
 		{
-			
+			isZoomedIn = false;
 			ShowOrHideFlowerCountEvent (1);
 			CangKuUI.Instance.TextCamera.SetActive (true);
 			CangKuUI.Instance.EnergyCamera.SetActive (true);

@@ -17,6 +17,11 @@ namespace Talmenix.Flowers
 			tapRec.OnGesture += TapOption;
             randomVal = new Hashtable();
         }
+
+		void OnDestroy () {
+			if (tapRec != null)
+				tapRec.OnGesture -= TapOption;
+		}
 		
 		// Update is called once per frame
 		void Update () {

@@ -18,7 +18,7 @@ namespace Talmenix.Flowers
 		//到达后，在起点附近随机选下一个目的地
 		void Update()
 		{
-			if (navAgent.remainingDistance < 0.1f)
+			if (!navAgent.pathPending && navAgent.remainingDistance < 0.1f)
 			{
 				navAgent.SetDestination(startPos + new Vector3(Random.Range(StartRandomValue, EndRandomValue), 0, Random.Range(StartRandomValue, EndRandomValue)));
 			}

@@ -9,17 +9,22 @@ namespace Talmenix.Flowers{
 		// Use this for initialization
 		void Start () {
             animator = GetComponent<Animator>();
-			// This adds to a shared recogniser's event and is never removed, so the handler stays
-			// on it after this object is destroyed.
+			// This adds to a shared recogniser's event; OnDestroy takes it off again.
 			tapRec =FingerGestures.Instance.GetComponent<TapRecognizer>();
 			tapRec.OnGesture += TapOption;
+		}
+
+		void OnDestroy () {
+			if (tapRec != null)
+				tapRec.OnGesture -= TapOption;
 		}
 		
         //点击后，播放点击动画
 		void TapOption(Gesture gesture){
 			if(gesture.Selection!=null && gesture.Selection.gameObject == base.gameObject)
             {
-                TalmenixController.IsPointerOverUIObject();
+                if (TalmenixController.IsPointerOverUIObject())
+                    return;
                 animator.SetTrigger("jiaohua_dianji");
                 SoundController.PlayYinXiao("02点击奇奇打招呼", 0f, false);
 			}

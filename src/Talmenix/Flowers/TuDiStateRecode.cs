@@ -1119,6 +1119,8 @@ namespace Talmenix.Flowers
                     //测试埋点
                     BabySystem.EventCount("种植-铲除");
                     StopCoroutine("FuXiangKuangXiaoShi");
+                    StopCoroutine("FlowerRandamEvent");
+                    isFlowerRandomEvent=false;
                     StartCoroutine(ChanZiDiplay()); 
                 }
 			}

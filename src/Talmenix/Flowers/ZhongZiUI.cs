@@ -206,7 +206,7 @@ namespace Talmenix.Flowers
         private void AddBoomColorDic()
         {
             boomColor.Clear();
-            // Channels are given as 0–255 values; BoomColor scales them to roughly 0–1.
+            // Channels are given as 0–255 values; BoomColor scales them to 0–1.
             boomColor.Add("HongSeZhongZiUI", new BoomColor(205, 50, 61));
             boomColor.Add("HuangSeZhongZiUI", new BoomColor(250, 236, 65));
             boomColor.Add("FenSeZhongZiUI", new BoomColor(239, 124, 131));
