@@ -10,7 +10,7 @@ namespace Talmenix.Flowers
 		public GameObject EnergyBall;//能量球
 
 		//屏幕坐标转为场景坐标
-		public Vector3 TransfromToWorldPoint(Vector3 screenPoint)
+		public Vector3 TransformToWorldPoint(Vector3 screenPoint)
 		{
 			return Camera.main.ScreenToWorldPoint(screenPoint);
 		}

@@ -64,7 +64,7 @@ namespace Talmenix.Flowers
 				// event run always starts.
 				if (!isFlowerRandomEvent)
 		        {
-		        	StartCoroutine("FlowerRandamEvent");
+		        	StartCoroutine("FlowerRandomEvent");
 		        }
 			}
 		}
@@ -226,7 +226,7 @@ namespace Talmenix.Flowers
 
 						if(TudiStateBeforeDie == TuDiStage.KaiHua && isFlowerRandomEvent)
 						{
-							StopCoroutine("FlowerRandamEvent");
+							StopCoroutine("FlowerRandomEvent");
 							if(fuXiangKuang!=null)
 							{
 								Destroy(fuXiangKuang);
@@ -259,7 +259,7 @@ namespace Talmenix.Flowers
 						if(TudiState == TuDiStage.KaiHua)
 						{
 							if(!isFlowerRandomEvent)
-							StartCoroutine("FlowerRandamEvent");
+							StartCoroutine("FlowerRandomEvent");
 						}
 					}
 
@@ -583,7 +583,7 @@ namespace Talmenix.Flowers
 			// unlocking.
 			if (TudiState != TuDiStage.Lock && TudiState != TuDiStage.Unlock)
 			{
-				DetroyZaCao();
+				DestroyZaCao();
 			}
 			
 			InstantiateTuDiObj(TudiState);
@@ -614,7 +614,7 @@ namespace Talmenix.Flowers
 				InitHuaBaoOrHuaOrCaiZhai();
 				if(!isFlowerRandomEvent)
 		        {
-		        	StartCoroutine("FlowerRandamEvent");
+		        	StartCoroutine("FlowerRandomEvent");
 		        }
 				break;
 			case TuDiStage.Die:
@@ -639,7 +639,7 @@ namespace Talmenix.Flowers
 		}
 
 		//地块被解锁后已经出现杂草，重开游戏出现活着的花朵时需要销毁
-		private void DetroyZaCao()
+		private void DestroyZaCao()
 		{
 			Transform zacao = transform.FindChild("zacao");
 			if(zacao!= null)
@@ -802,7 +802,7 @@ namespace Talmenix.Flowers
 				WaitJiShiQiOver();
 				if(!isFlowerRandomEvent)
 		        {
-		        	StartCoroutine("FlowerRandamEvent");
+		        	StartCoroutine("FlowerRandomEvent");
 		        }
 			}
 			else
@@ -886,7 +886,7 @@ namespace Talmenix.Flowers
 			StopCoroutineFuXiangKuang ();
 		}
 
-		IEnumerator FlowerRandamEvent()
+		IEnumerator FlowerRandomEvent()
 		{
 			// Random.Range with ints leaves out the upper bound, so yesOrNo is 0 or 1, a 50%
 			// chance of a random need per run.
@@ -1119,14 +1119,14 @@ namespace Talmenix.Flowers
                     //测试埋点
                     BabySystem.EventCount("种植-铲除");
                     StopCoroutine("FuXiangKuangXiaoShi");
-                    StopCoroutine("FlowerRandamEvent");
+                    StopCoroutine("FlowerRandomEvent");
                     isFlowerRandomEvent=false;
-                    StartCoroutine(ChanZiDiplay()); 
+                    StartCoroutine(ChanZiDisplay()); 
                 }
 			}
 		}
 
-		IEnumerator ChanZiDiplay()
+		IEnumerator ChanZiDisplay()
 		{
 			GameObject chanzi = (GameObject)Instantiate(ResourceLoad.Instance.ChanZi, transform.position, transform.rotation);
 			chanzi.transform.parent = transform;
@@ -1233,9 +1233,9 @@ namespace Talmenix.Flowers
 					fuXiangKuang = null;
 					RandomEvent = RandomEventType.None;
 				}
-				StopCoroutine("FlowerRandamEvent");
+				StopCoroutine("FlowerRandomEvent");
 				isFlowerRandomEvent=false;
-				StartCoroutine(JianDaoDisPlay());
+				StartCoroutine(JianDaoDisplay());
 			}
 		}
 
@@ -1269,7 +1269,7 @@ namespace Talmenix.Flowers
 			PlayerPrefs.SetInt(flowerTexName,count);
 		}
 
-		IEnumerator JianDaoDisPlay()
+		IEnumerator JianDaoDisplay()
 		{
 			transform.GetComponent<BoxCollider>().enabled = false;
 			GameObject jianDao = (GameObject)Instantiate(ResourceLoad.Instance.JianDao, transform.position, transform.rotation);
@@ -1394,9 +1394,9 @@ namespace Talmenix.Flowers
 		{	
 			//永久解锁地块effect动画
 			Vector3 LightMoveStartPointOnScreen = UICamera.mainCamera.WorldToScreenPoint(EnergySystem.Instance.EnergyBallEndPos.position);
-			Vector3 LightiMoveStartPointOnScene = EnergySystem.Instance.TransfromToWorldPoint(LightMoveStartPointOnScreen);
-			GameObject TuDiUnlockLightEffect = (GameObject)Instantiate(ResourceLoad.Instance.TuDiUnlockLightEffect, LightiMoveStartPointOnScene, Quaternion.identity);
-			TuDiUnlockLightEffect.transform.position = LightiMoveStartPointOnScene;
+			Vector3 LightMoveStartPointOnScene = EnergySystem.Instance.TransformToWorldPoint(LightMoveStartPointOnScreen);
+			GameObject TuDiUnlockLightEffect = (GameObject)Instantiate(ResourceLoad.Instance.TuDiUnlockLightEffect, LightMoveStartPointOnScene, Quaternion.identity);
+			TuDiUnlockLightEffect.transform.position = LightMoveStartPointOnScene;
 			TuDiUnlockLightEffect.SetActive(true);
 			float distance = Vector3.Distance(TuDiUnlockLightEffect.transform.position, transform.position);
 			// MoveTowards moves at most 0.6 units per frame, so the time the effect takes grows
