@@ -16,13 +16,13 @@ namespace Talmenix.Flowers
         protected Transform ziSeZhongZiUI;
         #endregion
 
-        protected static List<UnityEngine.Transform> showZhongZiUIs;
-        public static List<UnityEngine.Transform> ShowZhongZiUIs
+        protected static List<Transform> showZhongZiUIs;
+        public static List<Transform> ShowZhongZiUIs
         {
             get { return ZhongZiUI.showZhongZiUIs; }
         }
 
-        protected static List<UnityEngine.Transform> hiddenZhongZiUIs; //隐藏区域
+        protected static List<Transform> hiddenZhongZiUIs; //隐藏区域
 
         //种子爆炸，播放色子
         protected static Transform zhongZiBoom;
@@ -80,7 +80,7 @@ namespace Talmenix.Flowers
         /// </summary>
         private void Awake()
         {
-            FindeFixPos();
+            FindFixPos();
             FindZhongZiUI();
 
             yanSeJieSuo = transform.Find("yansejiesuo");
@@ -107,27 +107,27 @@ namespace Talmenix.Flowers
         }
 
         //找到"中间区域"和 "隐藏区域" 的位置和"选花"的位置
-        private void FindeFixPos()
+        private void FindFixPos()
         {
             // Every lookup here is by exact child name; a renamed object in the scene leaves the
             // field null and the first use throws.
             ZhongZiUIPivot = transform;
 
             hidePos = transform.FindChild("HidePos").localPosition;
-            centerPos = transform.root.FindChild("CenterPos").transform.position;
+            centerPos = transform.root.FindChild("CenterPos").position;
             centerLock = transform.root.FindChild("CenterPos").FindChild("lock");
-            currentFlower = transform.parent.Find("CurrentFlower").transform;
+            currentFlower = transform.parent.Find("CurrentFlower");
             unLockEffect = transform.root.FindChild("CenterPos/Flower_unlock 1");
             
             //根据名字找到 pos
             for (int i = 0; i < 7; ++i)
             {
                 // Slots are named pos1 to pos7, so zhongZiPoss[0] holds "pos1".
-                string currentIndex = "pos" + (i + 1).ToString();
-                zhongZiPoss[i] = transform.FindChild(currentIndex);
+                string posName = "pos" + (i + 1).ToString();
+                zhongZiPoss[i] = transform.FindChild(posName);
             }
 
-            selectZhongZiUI = transform.FindChild("SelectZhongZiUI").transform;
+            selectZhongZiUI = transform.FindChild("SelectZhongZiUI");
         }
 
         //开始游戏时，按顺序显示已解锁的种子
