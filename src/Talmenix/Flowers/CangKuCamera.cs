@@ -62,11 +62,9 @@ namespace Talmenix.Flowers
 		{
 			// The camera stops 0.425 units in front of the flower along its forward axis and 0.082
 			// above it.
-			Vector3 targetTransPos = go.transform.position + new Vector3 (go.transform.forward.x, go.transform.forward.y, go.transform.forward.z) * 0.425f + new Vector3 (0, 0.082f, 0);
-			Vector3 mainCamOriginalPos = this.transform.position;
-			Vector3 mainCamPosTmp = mainCamOriginalPos;
-			Vector3 mainCamOriginalRot = this.transform.localEulerAngles;
-			Vector3 mainCamRotTmp = mainCamOriginalRot;
+			Vector3 targetTransPos = go.transform.position + go.transform.forward * 0.425f + new Vector3 (0, 0.082f, 0);
+			Vector3 mainCamPosTmp = this.transform.position;
+			Vector3 mainCamRotTmp = this.transform.localEulerAngles;
 			float cameraFOV = this.camera.fieldOfView;
 
 			// Taps are ignored while the camera moves and come back only once it has arrived.

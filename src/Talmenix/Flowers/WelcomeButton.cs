@@ -11,7 +11,7 @@ namespace Talmenix.Flowers
 			Small, 
 			Big
 		}
-		private ScalState scaState = ScalState.Big;
+		private ScalState scaleState = ScalState.Big;
 		
 		void Awake(){
             BabySystem.EventBegin("Play页");
@@ -20,14 +20,14 @@ namespace Talmenix.Flowers
 		// Use this for initialization
 		void Start () {
 			UIEventListener.Get(this.gameObject).onClick = WelcomeButtonClick;
-			StartCoroutine(ScalTo());
+			StartCoroutine(ScaleTo());
 		}
         //循环放大缩小效果
-		IEnumerator ScalTo(){
+		IEnumerator ScaleTo(){
 			Vector3 smallVec3 = new Vector3(0.8f, 0.8f, 0.8f);
 			Vector3 bigVec3 = new Vector3(1.5f,1.5f,1.5f);
 			while (true) {
-				switch (scaState) {
+				switch (scaleState) {
 				    case ScalState.Big:
                         // Lerp with deltaTime * 3 eases toward the target but never arrives, which
                         // is why the rounded comparison is needed to flip the state.
@@ -35,13 +35,13 @@ namespace Talmenix.Flowers
 					    // Scales are compared as text to one decimal, so the turn happens once
 					    // each axis rounds to the target, e.g. 1.46 reads "1.5".
 					    if (transform.localScale.ToString("f1") == bigVec3.ToString("f1")) {
-						    scaState = ScalState.Small;
+						    scaleState = ScalState.Small;
 					    }
 					    break;
 				    case ScalState.Small:
 						    transform.localScale = Vector3.Lerp(transform.localScale, smallVec3, Time.deltaTime * 3f);
 						    if (transform.localScale.ToString("f1") == smallVec3.ToString("f1")) {
-							    scaState = ScalState.Big;
+							    scaleState = ScalState.Big;
 						    }
 						    break;
 				}
