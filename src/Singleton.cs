@@ -9,8 +9,6 @@ public class Singleton<T> : MonoBehaviour where T:MonoBehaviour {
             if (instance == null) {
                 // A destroyed component compares equal to null, so the search runs again.
                 instance = (T)FindObjectOfType(typeof(T));
-                if (instance == null) {
-                }
             }
             return instance;
         }

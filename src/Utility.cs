@@ -27,17 +27,17 @@ public class Utility
         int value = 0;
         while (true)
         {
-            bool isContinues = true;
+            bool isValid = true;
             value = UnityEngine.Random.Range(min, max + 1);
             foreach (int item in exclude)
             {
                 if (value == item)
                 {
-                    isContinues = false;
+                    isValid = false;
                     break;
                 }
             }
-            if (isContinues)
+            if (isValid)
             {
                 break;
             }
@@ -109,13 +109,13 @@ public class Utility
     /// <returns></returns>
     public static Vector3 CalculateBezierPoint(Vector3 p0, Vector3 p1, Vector3 p2, Vector3 p3, float t)
     {
-        float uu = t * t;
-        float uuu = uu * t;
+        float tt = t * t;
+        float ttt = tt * t;
         float oneMinusT = 1f - t;
         float oneMinusTT = oneMinusT * oneMinusT;
         float oneMinusTTT = oneMinusTT * oneMinusT;
         // Cubic Bezier in Bernstein form; t = 0 returns p0 and t = 1 returns p3.
-        return oneMinusTTT * p0 + 3f * oneMinusTT * t * p1 + 3f * oneMinusT * uu * p2 + uuu * p3;
+        return oneMinusTTT * p0 + 3f * oneMinusTT * t * p1 + 3f * oneMinusT * tt * p2 + ttt * p3;
     }
 
     /// <summary>

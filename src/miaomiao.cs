@@ -22,7 +22,7 @@ public class miaomiao : MonoBehaviour {
 			wentPos = new Hashtable();
 
 			// RandomPos must hold at least six points, since indices 0 to 5 are drawn.
-			navAgent.SetDestination(RandomPos[IsRandom(0,6,wentPos)].position);
+			navAgent.SetDestination(RandomPos[RandomValue(0,6,wentPos)].position);
 
 		}
 
@@ -30,24 +30,20 @@ public class miaomiao : MonoBehaviour {
 		
 		}
 
-		private int IsRandom(int minInt,int maxInt,Hashtable ht){
+		private int RandomValue(int minInt,int maxInt,Hashtable ht){
 
 			int rd = 0;			
-
-			int min = minInt;	
-
-			int max = maxInt;	
 			
 			long tick = DateTime.Now.Ticks;
 			System.Random ran = new System.Random((int)(tick & 0xffffffffL) | (int)(tick >> 32));
 			
 			// After all six indices are drawn, forget them; otherwise no unused value remains and
 			// the loop never ends.
-			if (ht.Count >=max) { ht.Clear(); }
+			if (ht.Count >=maxInt) { ht.Clear(); }
 			
 			while(true){
 
-				rd = ran.Next(min, max);	
+				rd = ran.Next(minInt, maxInt);	
 				if(!ht.ContainsValue(rd))
 				{
 
@@ -70,7 +66,7 @@ public class miaomiao : MonoBehaviour {
 			// worked out reads 0 and is not an arrival.
 			if(!navAgent.pathPending && navAgent.remainingDistance < 0.1f){
 
-				navAgent.SetDestination(RandomPos[IsRandom(0,6,wentPos)].position);
+				navAgent.SetDestination(RandomPos[RandomValue(0,6,wentPos)].position);
 
 			}
 
