@@ -10,20 +10,20 @@ public class AdsMogoListener : AndroidJavaProxy {
 	void onInitFinish() {
 		Debug.Log("AdsMogoListener onInitFinish");
 	}
-	void onRequestAd(string arg0) {
-		Debug.Log("AdsMogoListener onRequestAd " + arg0);
+	void onRequestAd(string adName) {
+		Debug.Log("AdsMogoListener onRequestAd " + adName);
 	}
 	void onRealClickAd() {
 		Debug.Log("AdsMogoListener onRealClickAd");
 	}
-	void onReceiveAd(AndroidJavaObject arg0, string arg1) {
-		Debug.Log("AdsMogoListener onReceiveAd " + arg0.Call<string>("toString") + ", " + arg1);
+	void onReceiveAd(AndroidJavaObject arg0, string adName) {
+		Debug.Log("AdsMogoListener onReceiveAd " + arg0.Call<string>("toString") + ", " + adName);
 	}
 	void onFailedReceiveAd() {
 		Debug.LogError("AdsMogoListener onFailedReceiveAd");
 	}
-	void onClickAd(string arg0) {
-		Debug.Log("AdsMogoListener onClickAd " + arg0);
+	void onClickAd(string adName) {
+		Debug.Log("AdsMogoListener onClickAd " + adName);
 	}
 	bool onCloseAd() {
 		Debug.Log("AdsMogoListener onCloseAd");
@@ -32,8 +32,8 @@ public class AdsMogoListener : AndroidJavaProxy {
 	void onCloseMogoDialog() {
 		Debug.Log("AdsMogoListener onCloseMogoDialog");
 	}
-	AndroidJavaObject getCustomEvemtPlatformAdapterClass(AndroidJavaObject arg0){
-		Debug.Log("AdsMogoListener getCustomEvemtPlatformAdapterClass " + arg0.Call<string>("toString"));
+	AndroidJavaObject getCustomEvemtPlatformAdapterClass(AndroidJavaObject enumIndex){
+		Debug.Log("AdsMogoListener getCustomEvemtPlatformAdapterClass " + enumIndex.Call<string>("toString"));
 		return null;
 	}
 }

@@ -445,7 +445,7 @@ namespace Talmenix.Flowers
 			}
 			else
 			{
-				//核花死亡为水池中的枯花
+				//荷花死亡为水池中的枯花
 				if (FlowerName == "HeHua")
 				{
 					TuDiObj = (GameObject)Instantiate (ResourceLoad.Instance.Flower_Die_ShuiChi, transform.position, transform.rotation);
@@ -1257,7 +1257,7 @@ namespace Talmenix.Flowers
 			string flowerTexName = flowerName + "_" + flowerColor;
 			int count = PlayerPrefs.GetInt(flowerTexName);
 
-			//核花和水仙花不能被采摘
+			//荷花和水仙花不能被采摘
 			if (flowerName != "HeHua" && flowerName != "ShuiXianHua" && count == 0)
 			{
 				FlowerCaiZhaiInfo flowerInfo = new FlowerCaiZhaiInfo();
